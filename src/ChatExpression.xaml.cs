@@ -18,6 +18,10 @@ namespace Solredex.CC.ChatExpressionWindow
 		/// </summary>
 		private TabItem CurrExpander;
 		private List<ExpressionModel> m_ExpList;
+		/// <summary>
+		/// Raised with the emoticon that is clicked; the picker hides after it.
+		/// </summary>
+		public event Action<ExpressionModel> ExpressionSelected;
 		public ChatExpression(List<ExpressionGroupModel> expGroupList , List<ExpressionModel> expList)
 		{
 			this.InitializeComponent();
@@ -86,7 +90,11 @@ namespace Solredex.CC.ChatExpressionWindow
 
 		private void expControl_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
 		{
-			
+			if ( this.ExpressionSelected != null )
+			{
+				this.ExpressionSelected(((ExpressionControl)sender).m_ExpressionModel);
+			}
+			this.Hide();
 		}
 	}
 }
