@@ -44,9 +44,11 @@ namespace Solredex.CC.ChatExpressionWindow
 		private void ChatExpression_Activated(object sender, EventArgs e)
 		{
 			// The pointer position comes relative to this window and is converted to screen
-			// coordinates, since Left and Top are screen values.
+			// coordinates, then from device pixels to device-independent units, since Left and Top
+			// are screen values in those units.
 			Point m = Mouse.GetPosition(this);
 			Point mScreen = this.PointToScreen(m);
+			mScreen = PresentationSource.FromVisual(this).CompositionTarget.TransformFromDevice.Transform(mScreen);
 			this.Left = mScreen.X - 10;
 			// Opens the picker above the pointer: its bottom edge sits 20 pixels above it and its
 			// left edge 10 pixels to the left.
