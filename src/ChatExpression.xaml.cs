@@ -69,7 +69,7 @@ namespace Solredex.CC.ChatExpressionWindow
 				tbItem.Header = item.GroupName;
 				tbItem.Tag = item.ID;
 				
-				WrapPanel wraPanel = new WrapPanel();
+				WrapPanel wrapPanel = new WrapPanel();
 
 				//根据分组得到该分组下的表情
 				List<ExpressionModel> tempExpList = expList.FindAll(
@@ -83,9 +83,9 @@ namespace Solredex.CC.ChatExpressionWindow
 				{
 					ExpressionControl expControl = new ExpressionControl(model1);
 					expControl.MouseLeftButtonDown += new MouseButtonEventHandler(expControl_MouseLeftButtonDown);
-					wraPanel.Children.Add(expControl);
+					wrapPanel.Children.Add(expControl);
 				}
-				tbItem.Content = wraPanel;
+				tbItem.Content = wrapPanel;
 				this.tabControl_Exp.Items.Add(tbItem);
 			}
 		}
