@@ -79,9 +79,9 @@ namespace Solredex.CC.ChatExpressionWindow
 					}
 					);
 				//遍历表情
-				foreach ( ExpressionModel model1 in tempExpList )
+				foreach ( ExpressionModel expModel in tempExpList )
 				{
-					ExpressionControl expControl = new ExpressionControl(model1);
+					ExpressionControl expControl = new ExpressionControl(expModel);
 					expControl.MouseLeftButtonDown += new MouseButtonEventHandler(expControl_MouseLeftButtonDown);
 					wrapPanel.Children.Add(expControl);
 				}
