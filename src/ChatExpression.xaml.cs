@@ -46,13 +46,13 @@ namespace Solredex.CC.ChatExpressionWindow
 			// The pointer position comes relative to this window and is converted to screen
 			// coordinates, then from device pixels to device-independent units, since Left and Top
 			// are screen values in those units.
-			Point m = Mouse.GetPosition(this);
-			Point mScreen = this.PointToScreen(m);
-			mScreen = PresentationSource.FromVisual(this).CompositionTarget.TransformFromDevice.Transform(mScreen);
-			this.Left = mScreen.X - 10;
+			Point mousePoint = Mouse.GetPosition(this);
+			Point screenPoint = this.PointToScreen(mousePoint);
+			screenPoint = PresentationSource.FromVisual(this).CompositionTarget.TransformFromDevice.Transform(screenPoint);
+			this.Left = screenPoint.X - 10;
 			// Opens the picker above the pointer: its bottom edge sits 20 pixels above it and its
 			// left edge 10 pixels to the left.
-			this.Top = mScreen.Y - this.ActualHeight - 20;
+			this.Top = screenPoint.Y - this.ActualHeight - 20;
 		}
 
 
