@@ -50,8 +50,8 @@ namespace Solredex.CC.ChatExpressionWindow
 		private void border_MouseLeave(object sender, MouseEventArgs e)
 		{
 			this.bor_exp.Visibility = Visibility.Visible;
-			this.usercontrol.Visibility = Visibility.Collapsed;
-			this.usercontrol.Children.Clear();
+			this.grid_gif.Visibility = Visibility.Collapsed;
+			this.grid_gif.Children.Clear();
 		}
 
 		/// <summary>
@@ -61,10 +61,10 @@ namespace Solredex.CC.ChatExpressionWindow
 		private void border_MouseEnter(object sender, MouseEventArgs e)
 		{
 			this.bor_exp.Visibility = Visibility.Collapsed;
-			this.usercontrol.Visibility = Visibility.Visible;
+			this.grid_gif.Visibility = Visibility.Visible;
 			GifImage gif = new GifImage();
 			gif.Bytes = m_ExpressionModel.Binarys;
-			this.usercontrol.Children.Add(gif);
+			this.grid_gif.Children.Add(gif);
 		}
 		
 	}
